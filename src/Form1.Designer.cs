@@ -61,6 +61,7 @@ namespace VoicePackageUninstaller
             this.buttonUninstall.TabIndex = 2;
             this.buttonUninstall.Text = "Uninstall";
             this.buttonUninstall.UseVisualStyleBackColor = true;
+            this.buttonUninstall.Click += new System.EventHandler(this.buttonUninstall_Click);
             // 
             // buttonSelectAll
             // 

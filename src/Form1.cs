@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace VoicePackageUninstaller
 {
@@ -64,6 +66,88 @@ namespace VoicePackageUninstaller
             else if (count % 10 >= 2 && count % 10 <= 4 && (count % 100 < 12 || count % 100 > 14))
                 ending = " voices.";
             labelCount.Text = LangSettings.GetText(lang, "Found ") + count + LangSettings.GetText(lang, ending);
+        }
+
+        private void buttonUninstall_Click(object sender, EventArgs e)
+        {
+            if (checkedListBoxVoices.CheckedItems.Count == 0)
+            {
+                MessageBox.Show(LangSettings.GetText(lang, "No item selected."), LangSettings.GetText(lang, "Error"));
+                return;
+            }
+
+            string question = LangSettings.GetText(lang, "Before continue please shutdown any software that is using SAPI voices.") +
+                Environment.NewLine + LangSettings.GetText(lang, "Are you sure you want to continue?");
+            if (MessageBox.Show(question, "", MessageBoxButtons.YesNo) != DialogResult.Yes)
+                return;
+
+            string problems = uninstallChecked();
+            if (problems == "")
+                MessageBox.Show(LangSettings.GetText(lang, "Uninstallation completed successfully."));
+            else
+                MessageBox.Show(problems, LangSettings.GetText(lang, "Error"));
+        }
+
+        /// <summary>
+        /// Deletes the checked voices' files and then their token keys, fills the list again and
+        /// returns the problems, one a line, or "" when there were none. A voice whose files could
+        /// not all be deleted keeps its token key.
+        /// </summary>
+        internal string uninstallChecked()
+        {
+            List<string> problems = new List<string>();
+            bool accessError = false;
+            foreach (Voice voice in checkedListBoxVoices.CheckedItems)
+            {
+                labelCount.Text = LangSettings.GetText(lang, "Uninstalling") + " " + voice.Name;
+                labelCount.Refresh();
+
+                string shortName = voice.GetShortName();
+                string voiceDir = Paths.getVoiceDirPathFor(voice.VoiceType);
+                List<string> files = new List<string>();
+                if (Directory.Exists(voiceDir))
+                {
+                    foreach (string file in Directory.GetFiles(voiceDir, "*", SearchOption.AllDirectories))
+                    {
+                        if (Path.GetFileName(file).ToLower().Contains(shortName.ToLower()))
+                            files.Add(file);
+                    }
+                }
+                if (files.Count == 0)
+                    problems.Add(LangSettings.GetText(lang, "Not found") + " " + shortName + " " + LangSettings.GetText(lang, "file."));
+
+                bool failed = false;
+                foreach (string file in files)
+                {
+                    try
+                    {
+                        File.Delete(file);
+                    }
+                    catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+                    {
+                        Logger.getInstance().Write($"F1/UC({file}) \r\n {e.Message}", true);
+                        failed = true;
+                    }
+                }
+                if (failed)
+                {
+                    problems.Add(voice.Name + LangSettings.GetText(lang, " uninstallation error."));
+                    accessError = true;
+                    continue;
+                }
+
+                RegistryVoiceOperations.DeleteSubKeyTree(RegistryHive.LocalMachine, "SOFTWARE\\Microsoft\\Speech\\Voices\\Tokens", voice.RegKeyName, RegistryView.Registry32);
+                if (Environment.Is64BitOperatingSystem)
+                    RegistryVoiceOperations.DeleteSubKeyTree(RegistryHive.LocalMachine, "SOFTWARE\\Microsoft\\Speech\\Voices\\Tokens", voice.RegKeyName, RegistryView.Registry64);
+            }
+            if (accessError)
+            {
+                problems.Add(LangSettings.GetText(lang, "Unable to access file."));
+                problems.Add(LangSettings.GetText(lang, "Make sure software that using SAPI voices are shutdown."));
+            }
+
+            loadVoices();
+            return string.Join(Environment.NewLine, problems);
         }
 
         private void buttonSelectAll_Click(object sender, EventArgs e)
