@@ -14,7 +14,11 @@ namespace VoicePackageUninstaller
     {
         Language lang;
 
-        public Form1()
+        /// <summary>
+        /// Started with two arguments, the Nuance voices' folder and then the Ivona voices'
+        /// folder, it stores them before the first scan.
+        /// </summary>
+        public Form1(string[] args)
         {
             InitializeComponent();
             lang = LangSettings.GetSavedLang();
@@ -22,6 +26,8 @@ namespace VoicePackageUninstaller
             buttonSelectAll.Text = LangSettings.GetText(lang, "Select All");
             buttonDeselectAll.Text = LangSettings.GetText(lang, "Deselect All");
             buttonExit.Text = LangSettings.GetText(lang, "Exit");
+            if (args.Length == 2)
+                RegistryVoiceOperations.SetPathsIfDiff(args[0], args[1]);
             loadVoices();
         }
 

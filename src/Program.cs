@@ -15,7 +15,7 @@ namespace VoicePackageUninstaller
             // is built.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new Form1(args));
         }
     }
 }

@@ -13,7 +13,7 @@ namespace VoicePackageUninstaller.Tests
         public void SavedLanguageSetsTheCaptions(string data5, string caption)
         {
             TestRegistry.Reset(data5);
-            using (Form1 form = new Form1())
+            using (Form1 form = new Form1(new string[0]))
             {
                 Assert.Equal(caption, form.buttonUninstall.Text);
             }
@@ -27,7 +27,7 @@ namespace VoicePackageUninstaller.Tests
             TestRegistry.AddVoice("IVONA 2 Voice Jacek", "IVONA Software", "IVONA 2 Jacek OEM");
             TestRegistry.AddVoice("Calvania_RS_Agata", "rSpeak", "Agata");
             TestRegistry.AddVoice("MS-Paulina", "Microsoft", "Microsoft Paulina Desktop");
-            using (Form1 form = new Form1())
+            using (Form1 form = new Form1(new string[0]))
             {
                 var listed = form.checkedListBoxVoices.Items.Cast<Voice>().OrderBy(v => v.VoiceType)
                     .Select(v => v.VoiceType + ": " + v.Name);
@@ -42,7 +42,7 @@ namespace VoicePackageUninstaller.Tests
             TestRegistry.Reset(null);
             TestRegistry.AddVoice("Broken", "Nuance", "Calvania Nuance Expressive Ewa Polish");
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(TestRegistry.Tokens + "\\Broken\\Attributes");
-            using (Form1 form = new Form1())
+            using (Form1 form = new Form1(new string[0]))
             {
                 Assert.Empty(form.checkedListBoxVoices.Items);
                 Assert.Equal("No voices detected.", form.labelCount.Text);
@@ -58,7 +58,7 @@ namespace VoicePackageUninstaller.Tests
         public void CountLabelTakesThePolishPluralForm(int count, string text)
         {
             TestRegistry.Reset("ij");
-            using (Form1 form = new Form1())
+            using (Form1 form = new Form1(new string[0]))
             {
                 form.setCountLabel(count);
                 Assert.Equal(text, form.labelCount.Text);
@@ -71,13 +71,28 @@ namespace VoicePackageUninstaller.Tests
             TestRegistry.Reset(null);
             TestRegistry.AddVoice("IVONA 2 Voice Jacek", "IVONA Software", "IVONA 2 Jacek OEM");
             TestRegistry.AddVoice("IVONA 2 Voice Ewa", "IVONA Software", "IVONA 2 Ewa OEM");
-            using (Form1 form = new Form1())
+            using (Form1 form = new Form1(new string[0]))
             {
                 form.Show();
                 form.buttonSelectAll.PerformClick();
                 Assert.Equal(2, form.checkedListBoxVoices.CheckedItems.Count);
                 form.buttonDeselectAll.PerformClick();
                 Assert.Empty(form.checkedListBoxVoices.CheckedItems);
+            }
+        }
+
+        [Fact]
+        public void TwoArgumentsBecomeTheStoredVoiceFolders()
+        {
+            TestRegistry.Reset(null);
+            TestRegistry.AddFolder("S2Gve");
+            TestRegistry.AddFolder("S2Gvcl");
+            string nuance = TestRegistry.NewFolder();
+            string ivona = TestRegistry.NewFolder();
+            using (new Form1(new[] { nuance, ivona }))
+            {
+                Assert.Equal(nuance, Paths.getVoiceDirPathFor(VoiceType.Nuance));
+                Assert.Equal(ivona, Paths.getVoiceDirPathFor(VoiceType.Ivona));
             }
         }
     }

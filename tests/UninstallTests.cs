@@ -27,7 +27,7 @@ namespace VoicePackageUninstaller.Tests
             string nuance = TestRegistry.AddFolder("S2Gve", "ve_pol_ewa_22.dat", "lang/EWA_pol.cfg", "common.dat");
             string ivona = TestRegistry.AddFolder("S2Gvcl", "jacek.vl", "ewa.vl");
             TestRegistry.AddFolder("S2Grs");
-            using (Form1 form = new Form1())
+            using (Form1 form = new Form1(new string[0]))
             {
                 checkAllBut(form, "IVONA 2 Ewa OEM");
 
@@ -54,7 +54,7 @@ namespace VoicePackageUninstaller.Tests
             TestRegistry.Reset(null);
             TestRegistry.AddVoice("IVONA 2 Voice Jacek", "IVONA Software", "IVONA 2 Jacek OEM");
             string file = Path.Combine(TestRegistry.AddFolder("S2Gvcl", "jacek.vl"), "jacek.vl");
-            using (Form1 form = new Form1())
+            using (Form1 form = new Form1(new string[0]))
             {
                 checkAllBut(form, "");
                 // Immutable, so that not even root can delete it.
