@@ -17,10 +17,12 @@ namespace VoicePackageUninstaller
                 RegistryKey rKL = Registry.LocalMachine;
                 RegistryKey rKSub2 = rKL.OpenSubKey($"SOFTWARE\\S2Gvcl\\", false);
                 // If the key or the value is absent this throws, which the catch logs, and langN
-                // stays empty.
-                langN = rKSub2.GetValue("Data5").ToString();
+                // stays empty. The value is read before the keys are closed and turned into text
+                // after, so a missing value leaves no key open.
+                object data5 = rKSub2.GetValue("Data5");
                 rKL.Close();
                 rKSub2.Close();
+                langN = data5.ToString();
             }
             catch (Exception e)
             {

@@ -39,10 +39,10 @@ namespace VoicePackageUninstaller
             {
                 RegistryKey rL = Registry.LocalMachine;
                 RegistryKey rKSub2 = rL.OpenSubKey(keyPasswordSoft, false);
-                string IPath = rKSub2.GetValue("IPath").ToString();
+                object IPath = rKSub2.GetValue("IPath");
                 rL.Close();
                 rKSub2.Close();
-                return IPath;
+                return IPath.ToString();
             }
             catch (Exception e)
             {

@@ -146,16 +146,15 @@ namespace VoicePackageUninstaller
 
         /// <summary>
         /// Writes vePath under S2Gve and vclPath under S2Gvcl, as the "IPath" value, when each
-        /// differs case-insensitively from the path Paths currently reports. Both conditions use
-        /// ||, so a null vePath or vclPath with a non-empty current path throws at the ToLower
-        /// call.
+        /// is given and differs case-insensitively from the path Paths currently reports. A null
+        /// or empty vePath or vclPath leaves the stored path as it is.
         /// </summary>
         public  static void SetPathsIfDiff(string vePath, string vclPath)
         {
             String iPath = Paths.getVoiceDirPathFor(VoiceType.Ivona);
             String nPath = Paths.getVoiceDirPathFor(VoiceType.Nuance);
 
-            if (!String.IsNullOrEmpty(vePath) || !String.IsNullOrEmpty(nPath))
+            if (!String.IsNullOrEmpty(vePath))
             {
                 if (!vePath.ToLower().Equals(nPath.ToLower()))
                 {
@@ -187,7 +186,7 @@ namespace VoicePackageUninstaller
                 }
             }
 
-            if (!String.IsNullOrEmpty(vclPath) || !String.IsNullOrEmpty(iPath))
+            if (!String.IsNullOrEmpty(vclPath))
             {
                 if (!vclPath.ToLower().Equals(iPath.ToLower()))
                 {

@@ -93,6 +93,11 @@ namespace VoicePackageUninstaller.Tests
                 Assert.Equal(nuance, Paths.getVoiceDirPathFor(VoiceType.Nuance));
                 Assert.Equal(ivona, Paths.getVoiceDirPathFor(VoiceType.Ivona));
             }
+            using (new Form1(new[] { "", "" }))
+            {
+                Assert.Equal(nuance, Paths.getVoiceDirPathFor(VoiceType.Nuance));
+                Assert.Equal(ivona, Paths.getVoiceDirPathFor(VoiceType.Ivona));
+            }
         }
     }
 }
