@@ -11,18 +11,18 @@ namespace VoicePackageUninstaller
     {
         public static Language GetSavedLang()
         {
-            string langN = "";
+            string savedLang = "";
             try
             {
-                RegistryKey rKL = Registry.LocalMachine;
-                RegistryKey rKSub2 = rKL.OpenSubKey($"SOFTWARE\\S2Gvcl\\", false);
-                // If the key or the value is absent this throws, which the catch logs, and langN
-                // stays empty. The value is read before the keys are closed and turned into text
-                // after, so a missing value leaves no key open.
-                object data5 = rKSub2.GetValue("Data5");
-                rKL.Close();
-                rKSub2.Close();
-                langN = data5.ToString();
+                RegistryKey localMachine = Registry.LocalMachine;
+                RegistryKey langKey = localMachine.OpenSubKey("SOFTWARE\\S2Gvcl\\", false);
+                // If the key or the value is absent this throws, which the catch logs, and
+                // savedLang stays empty. The value is read before the keys are closed and turned
+                // into text after, so a missing value leaves no key open.
+                object data5 = langKey.GetValue("Data5");
+                localMachine.Close();
+                langKey.Close();
+                savedLang = data5.ToString();
             }
             catch (Exception e)
             {
@@ -30,7 +30,7 @@ namespace VoicePackageUninstaller
             }
             // Only the stored value "ij", compared case-insensitively, selects Polish; a missing
             // key, missing value or any other text falls back to English.
-            if (langN.ToLower().Equals("ij"))
+            if (savedLang.ToLower().Equals("ij"))
                 return Language.POL;
 
             return Language.ENG;
@@ -49,8 +49,7 @@ namespace VoicePackageUninstaller
         /// </summary>
         private static string plCap(string cap)
         {
-            string capP = cap;
-            switch (capP)
+            switch (cap)
             {
                 case "Uninstall": return "Odinstaluj";
                 case "Deselect All": return "Odznacz wszystkie";
