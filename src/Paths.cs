@@ -33,22 +33,22 @@ namespace VoicePackageUninstaller
 
             // Each voice family keeps its install folder in the "IPath" value under its own key in
             // HKLM\SOFTWARE.
-            string keyPasswordSoft = $"SOFTWARE\\{voiceRegN}\\";
+            string vendorKeyPath = $"SOFTWARE\\{voiceRegN}\\";
 
             try
             {
-                RegistryKey rL = Registry.LocalMachine;
-                RegistryKey rKSub2 = rL.OpenSubKey(keyPasswordSoft, false);
-                object IPath = rKSub2.GetValue("IPath");
-                rL.Close();
-                rKSub2.Close();
+                RegistryKey localMachine = Registry.LocalMachine;
+                RegistryKey vendorKey = localMachine.OpenSubKey(vendorKeyPath, false);
+                object IPath = vendorKey.GetValue("IPath");
+                localMachine.Close();
+                vendorKey.Close();
                 return IPath.ToString();
             }
             catch (Exception e)
             {
                 // A missing key or value throws inside the try, so the caller gets an empty string
                 // instead of an exception.
-                Logger.getInstance().Write($"P/gIVDP No key in regitry: {keyPasswordSoft}IPath \r\n{e.Message}", true);
+                Logger.getInstance().Write($"P/gIVDP No key in regitry: {vendorKeyPath}IPath \r\n{e.Message}", true);
                 return "";
             }
         }
