@@ -26,20 +26,18 @@ namespace VoicePackageUninstaller
             {
                 RegistryKey regKeyLocalMachineTokens;
 
-                // Opened read-only. If the Tokens key is absent, the call returns null and the
-                // next line throws.
+                // Opened read-only. If the Tokens key is absent, the call returns null and
+                // GetSubKeyNames throws.
                 using (regKeyLocalMachineTokens = regKeyLocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Speech\\Voices\\Tokens", false))
                 {
-                    string[] tmp = regKeyLocalMachineTokens.GetSubKeyNames();
-
-                    foreach (string regKeyName in tmp)
+                    foreach (string regKeyName in regKeyLocalMachineTokens.GetSubKeyNames())
                     {
                         RegistryKey regKey;
                         RegistryKey regKeyAttrs;
-                        string clisd;
+                        string clsid;
                         string langCode = "";
                         regKey = regKeyLocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Speech\\Voices\\Tokens\\" + regKeyName, false);
-                        clisd = regKey.GetValue("CLSID").ToString();
+                        clsid = regKey.GetValue("CLSID").ToString();
 
                         regKeyAttrs = regKeyLocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Speech\\Voices\\Tokens\\" + regKeyName + "\\Attributes\\",false);
                         string vendor = regKeyAttrs.GetValue("Vendor").ToString();
@@ -54,17 +52,17 @@ namespace VoicePackageUninstaller
                             // The open token key is handed to the Voice, but it is closed below on
                             // every pass. Voice.RegKey is therefore already closed when a caller
                             // reads it.
-                            lResult.Add(new Voice(name, langCode, clisd, regKey, regKeyName, VoiceType.Nuance));
+                            lResult.Add(new Voice(name, langCode, clsid, regKey, regKeyName, VoiceType.Nuance));
                         }
                         else  if (vendor.ToLower().Contains("ivona") && name.ToLower().Contains("oem"))
                         {
                             langCode = getLangCode(ref regKey, name, VoiceType.Ivona);
-                            lResult.Add(new Voice(name, langCode, clisd, regKey, regKeyName, VoiceType.Ivona));
+                            lResult.Add(new Voice(name, langCode, clsid, regKey, regKeyName, VoiceType.Ivona));
                         }
                         else if (vendor.ToLower().Contains("rspeak") && regKeyName.ToLower().Contains("calvania"))
                         {
                             langCode = getLangCode(ref regKey, name, VoiceType.ReadSpeaker);
-                            lResult.Add(new Voice(name, langCode, clisd, regKey, regKeyName, VoiceType.ReadSpeaker));
+                            lResult.Add(new Voice(name, langCode, clsid, regKey, regKeyName, VoiceType.ReadSpeaker));
                         }
 
                         regKey.Close();
