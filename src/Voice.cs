@@ -69,19 +69,19 @@ namespace VoicePackageUninstaller
             {
                 int i = this.name.ToLower().IndexOf("expressive");
                 i += 11;
-                String tmpStr = name.Substring(i);
-                int j = tmpStr.ToLower().IndexOf(" ");
+                String afterMarker = name.Substring(i);
+                int j = afterMarker.ToLower().IndexOf(" ");
 
-                result = tmpStr.Substring(0, j);
+                result = afterMarker.Substring(0, j);
 
             }
             else if (this.voiceType == VoiceType.Ivona)
             {
                 int i = this.name.ToLower().IndexOf("ivona 2");
                 i += 8;
-                String tmpStr = name.Substring(i);
-                int j = tmpStr.ToLower().IndexOf(" ");
-                result = tmpStr.Substring(0, j);
+                String afterMarker = name.Substring(i);
+                int j = afterMarker.ToLower().IndexOf(" ");
+                result = afterMarker.Substring(0, j);
             }
             else if (this.voiceType == VoiceType.ReadSpeaker)
             {
